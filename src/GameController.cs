@@ -59,7 +59,7 @@ public static class GameController {
 
 	public static bool isManDead = false ;
 	/// <summary>
-	/// Lets the new-record cue fire at most once; nothing in this class sets it back to true.
+	/// Lets the new-record cue fire at most once a round; Initiallization sets it back to true.
 	/// </summary>
 	public static bool showNewRecord=true;
 	
@@ -85,6 +85,7 @@ public static class GameController {
 		levelIndex=1;
 		chopCountCheck=UserData.levels[levelIndex].chops;
 		isManDead = false ;
+		showNewRecord=true;
 SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 	SceneRefs.instance.graveSprite.SetActive(false);
 		TimeHandler.TimeReset();

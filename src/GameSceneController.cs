@@ -46,7 +46,11 @@ public static class GameSceneController {
         }
     }
 
+    /// <summary>
+    /// The back button quits; the quit path saves the prefs.
+    /// </summary>
     public static void HandleBackButton() {
+        Application.Quit();
     }
 
     static void FaderIn() {

@@ -13,17 +13,35 @@ public class GameServiceController : MonoBehaviour {
 	public static void Init () {
 	}
 	
+	/// <summary>
+	/// Signs in first when the player is not signed in; AuthenticationComplete then shows the board.
+	/// </summary>
 	public static void ShowLeaderboard()
 	{
+		if(Social.localUser.authenticated)
+			Social.ShowLeaderboardUI();
+		else
+			Authenticate();
 	}	
 
 	public static void Authenticate()
 	{	
-		
+		Social.localUser.Authenticate(success => {
+			if(success)
+				AuthenticationComplete("");
+			else
+				AuthenticationFailed("");
+		});
 	}
 
 	public static void SubmitScore(int score)
 	{		
+		Social.ReportScore(score,leaderboardId,success => {
+			if(success)
+				SubmitScoreSucceeded(leaderboardId);
+			else
+				SubmitScoreFailed("");
+		});
 	}
 	
 	

@@ -1,0 +1,5 @@
+public class PlayerData {
+	public int score;
+	public int bestScores;
+	public bool isRateUs;
+}
