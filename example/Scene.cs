@@ -12,7 +12,8 @@ public static class Scene {
 	public static SceneRefs refs;
 	public static CloudController clouds;
 	public static SoundController sounds;
-	static readonly Dictionary<string, GameObject> buttons = new();
+	public static GameObject atlases;
+	public static readonly Dictionary<string, GameObject> buttons = new();
 
 	static GameObject Add(string name, GameObject parent = null, bool active = true) {
 		var go = new GameObject(name);
@@ -54,7 +55,7 @@ public static class Scene {
 		refs = Add<SceneRefs>("SceneRefs");
 		refs.camera = Add("Camera");
 		Tween<TweenPosition>(refs.camera);
-		var atlases = Add("Atlases");
+		atlases = Add("Atlases");
 		atlases.AddComponent<UIAtlas>();
 		atlases.AddComponent<UIAtlas>();
 		atlases.AddComponent<AtlasController>();

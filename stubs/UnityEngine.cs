@@ -128,9 +128,11 @@ namespace UnityEngine {
 		static bool running;
 		public static bool quit;
 
-		/// <summary>Forgets the scene, for a host that builds a new one.</summary>
+		/// <summary>Destroys the scene, for a host that builds a new one; the loaded assets go with it.</summary>
 		public static void Reset() {
+			foreach (var behaviour in behaviours) behaviour.gameObject = null;
 			behaviours.Clear();
+			Resources.loaded.Clear();
 			coroutines.Clear();
 			running = quit = false;
 			Time.time = 0f;
@@ -235,7 +237,7 @@ namespace UnityEngine {
 
 	/// <summary>Loads from the Resources folder beside the program; a path with no file gives null.</summary>
 	public static class Resources {
-		static readonly Dictionary<string, Object> loaded = new();
+		internal static readonly Dictionary<string, Object> loaded = new();
 
 		public static Object Load(string path, Type type) {
 			if (loaded.TryGetValue(path, out var asset)) return asset;
