@@ -33,7 +33,7 @@ public static class TimeHandler {
 	/// Called each frame; drains only while a round is played.
 	/// </summary>
 	public static void Update(){
-		if(!isTimeActivated || !Constants.isPlaying || GameController.isManDead)
+		if(!isTimeActivated || !Constants.isPlaying)
 			return;
 		time-=decreaseValue*Time.deltaTime;
 		if(time<=0f)
