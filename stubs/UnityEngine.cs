@@ -25,7 +25,7 @@ namespace UnityEngine {
 			if (obj is Component c && c.gameObject is not null) {
 				c.gameObject.components.Remove(c);
 				c.gameObject = null;
-				Engine.Refresh();
+				if (c is MonoBehaviour behaviour) Engine.Removed(behaviour);
 			}
 		}
 	}
@@ -156,12 +156,18 @@ namespace UnityEngine {
 		// OnEnable when a behaviour comes live; its coroutines go when its object is deactivated.
 		static void Sync(MonoBehaviour behaviour) {
 			if (!behaviour.awoken) return;
-			bool active = behaviour.gameObject is not null && behaviour.gameObject.activeInHierarchy;
-			if (behaviour.gameObject is null) behaviours.Remove(behaviour);
-			if (!active) coroutines.RemoveAll(c => ReferenceEquals(c.owner, behaviour));
+			bool active = behaviour.gameObject.activeInHierarchy;
+			if (!active) Stop(behaviour);
 			bool wasLive = behaviour.live;
 			behaviour.live = active && behaviour.enabled;
 			if (behaviour.live && !wasLive) behaviour.Call("OnEnable");
+		}
+
+		static void Stop(MonoBehaviour behaviour) => coroutines.RemoveAll(c => ReferenceEquals(c.owner, behaviour));
+
+		internal static void Removed(MonoBehaviour behaviour) {
+			behaviours.Remove(behaviour);
+			Stop(behaviour);
 		}
 
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine) {
