@@ -134,7 +134,7 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 
 			isChoped = true;
 
-			if(chopCount>=chopCountCheck)
+			if(chopCount==chopCountCheck)
 			{
 
 			// No banner when leaving level 1. Leaving level N above 1 shows N and sets the drain
@@ -148,7 +148,7 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 			}		
 				levelIndex++;
 				// Clamped to the last entry. chopCount is not reset within a round, so each
-				// level's chops value is a running total.
+				// level's chops value is a running total, met once by the chop that equals it.
 				levelIndex=UserData.levels.Count>levelIndex?levelIndex:UserData.levels.Count-1;
 				chopCountCheck=UserData.levels[levelIndex].chops;
 				

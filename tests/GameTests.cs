@@ -209,6 +209,14 @@ public class GameTests : IDisposable {
 		Press("play");
 		ChopUntil(() => Constants.playerData.score > Constants.playerData.bestScores);
 		Assert.True(refs.beatBestScore.gameObject.activeSelf);
+
+		// The last level's chops show the banner once; play then stays on the last level.
+		int last = UserData.levels.Count - 1;
+		ChopUntil(() => Constants.playerData.score == UserData.levels[last].chops);
+		Assert.Equal("LEVEL UP!\n" + last, refs.levelUp.text);
+		Scene.Run(0.6f);
+		Press(SafeSide());
+		Assert.False(refs.levelUp.gameObject.activeSelf);
 	}
 
 	[Fact]
