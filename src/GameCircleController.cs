@@ -25,10 +25,12 @@ public class GameCircleController : MonoBehaviour {
 
 		// When the service is ready...
 
+		AGSClient.ServiceReadyEvent -= serviceReadyHandler;
 		AGSClient.ServiceReadyEvent += serviceReadyHandler;
 		
 		// When the service is not ready...
 
+		AGSClient.ServiceNotReadyEvent -= serviceNotReadyHandler;
 		AGSClient.ServiceNotReadyEvent += serviceNotReadyHandler;
 		
 		// Initialize the service with optional features.
@@ -52,7 +54,9 @@ public class GameCircleController : MonoBehaviour {
 
 	private static void serviceReadyHandler() {
 	
+		AGSLeaderboardsClient.SubmitScoreSucceededEvent -= submitScoreSucceeded;
 		AGSLeaderboardsClient.SubmitScoreSucceededEvent += submitScoreSucceeded;
+		AGSLeaderboardsClient.SubmitScoreFailedEvent -= submitScoreFailed;
 		AGSLeaderboardsClient.SubmitScoreFailedEvent += submitScoreFailed;
 	}
 

@@ -79,10 +79,10 @@ public static class GameController {
 	/// </summary>
 	public static void Initiallization() {
 		AtlasController.SwitchAtlas();
+		levelIndex=1;
 		InilializeBranches();
 		repositionIndex=0;
 		chopCount=0;
-		levelIndex=1;
 		chopCountCheck=UserData.levels[levelIndex].chops;
 		isManDead = false ;
 		showNewRecord=true;
@@ -619,7 +619,7 @@ NGUITools.SetActive(SceneRefs.instance.smoke,true);
 	/// </summary>
 	public static void AnimationReset(bool focus ){
 		animation = SceneRefs.instance.player.gameObject.GetComponent<UISpriteAnimation>();
-		animation.namePrefix="Idl000";
+		animation.namePrefix="Idle000";
 		animation.Reset();
 		animation.loop=false;
 		animation.framesPerSecond=0;
