@@ -47,7 +47,7 @@ public class ButtonController : MonoBehaviour {
 		NGUITools.SetActive(SceneRefs.instance.startGameUI,false);
 		NGUITools.SetActive(SceneRefs.instance.gameOverUI,false);
 		NGUITools.SetActive(SceneRefs.instance.playGameUI,true);
-		GameController.Initiallization();
+		GameController.Initialization();
 		Constants.isPlaying=true;
 	}
 }

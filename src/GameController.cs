@@ -52,14 +52,14 @@ public static class GameController {
 	private static float hitDuration=0f;
 	private static float breathAnimationDelay=.3f;
 
-	private static bool isChoped = false;
+	private static bool isChopped = false;
 	private static bool isBranchedLodge=false;
 	private static bool branchSide = true;
 	private static bool manSide = false ;
 
 	public static bool isManDead = false ;
 	/// <summary>
-	/// Lets the new-record cue fire at most once a round; Initiallization sets it back to true.
+	/// Lets the new-record cue fire at most once a round; Initialization sets it back to true.
 	/// </summary>
 	public static bool showNewRecord=true;
 	
@@ -77,10 +77,10 @@ public static class GameController {
 	/// The atlas must switch before the branches are laid out, because ReAdjustBranches picks its x
 	/// offset from currentScene.
 	/// </summary>
-	public static void Initiallization() {
+	public static void Initialization() {
 		AtlasController.SwitchAtlas();
 		levelIndex=1;
-		InilializeBranches();
+		InitializeBranches();
 		repositionIndex=0;
 		chopCount=0;
 		chopCountCheck=UserData.levels[levelIndex].chops;
@@ -97,11 +97,11 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 	public static void Update () {
 		//game update code here
 
-		if(Time.time-hitDuration>breathAnimationDelay&&isChoped)
+		if(Time.time-hitDuration>breathAnimationDelay&&isChopped)
 		{
 			Breath();
 			hitDuration=Time.time;
-			isChoped=false;
+			isChopped=false;
 		}
 
 		if(isManDead)
@@ -132,7 +132,7 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 
 			hitDuration=Time.time;
 
-			isChoped = true;
+			isChopped = true;
 
 			if(chopCount==chopCountCheck)
 			{
@@ -272,7 +272,7 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 		}
 	}
 	
-	public static void InilializeBranches() {
+	public static void InitializeBranches() {
 		
 		spriteList = SceneRefs.instance.spriteList;
 		lodgeFront = SceneRefs.instance.lodgeToggle;
@@ -436,10 +436,10 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 		
 		tweenFloatAway = null;
 		tweenFloatAway= SceneRefs.instance.cutLogsTweens[cutLogIndex];
-		// The front log is hidden and then shown again 0.1 s later by ActiveLogdeFront.
+		// The front log is hidden and then shown again 0.1 s later by ActiveLodgeFront.
 		SceneRefs.instance.lodgeToggle.SetActive(false);
 		
-		SceneRefs.instance.StartCoroutine(ActiveLogdeFront());
+		SceneRefs.instance.StartCoroutine(ActiveLodgeFront());
 		
 		Constants.playerData.score++;
 
@@ -474,7 +474,7 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 	}
 	
 	
-	public static IEnumerator ActiveLogdeFront() {
+	public static IEnumerator ActiveLodgeFront() {
 		yield return new WaitForSeconds (0.1f);
 		SceneRefs.instance.lodgeToggle.SetActive(true);
 	

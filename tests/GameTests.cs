@@ -81,7 +81,7 @@ public class GameTests : IDisposable {
 
 		var seen = new HashSet<AtlasController.Scene>();
 		for (int round = 0; round < 200 && seen.Count < 4; round++) {
-			if (round > 0) GameController.Initiallization();
+			if (round > 0) GameController.Initialization();
 			var scene = AtlasController.currentScene;
 			seen.Add(scene);
 			bool night = scene == AtlasController.Scene.NIGHT || scene == AtlasController.Scene.SNOW_NIGHT;
