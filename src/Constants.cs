@@ -11,8 +11,8 @@ public static class Constants {
 
 	public enum Platform{Amazon,iOS,Google,Web};
 
-	public static Constants.GameMode gameMode;
-	public static Constants.GameEndState gameEndState;
+	public static GameMode gameMode;
+	public static GameEndState gameEndState;
 	public static float gameScore;
 	public static bool isPlaying;
 	public static int retries = 0;

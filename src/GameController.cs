@@ -310,8 +310,8 @@ SceneRefs.instance.Man.GetComponent<UISprite>().alpha=1;
 	/// </summary>
 	public static int CalculateFlip(){
 		float flip = (UserData.levels[levelIndex].flipProb*100) + Mathf.Floor(UnityEngine.Random.Range(-UserData.levels[levelIndex].flipVariance*100, UserData.levels[levelIndex].flipVariance*100));
-		float randBoolFlip = Mathf.Floor(UnityEngine.Random.Range(0, 100));
-		return (randBoolFlip>flip)? 1 : -1;
+		float rand = Mathf.Floor(UnityEngine.Random.Range(0, 100));
+		return (rand>flip)? 1 : -1;
 		
 	}
 	
